@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class WrongMan : Enemy
+{
+    public int damage;
+    bool isAttacking;
+    Player hitPlayer;
+    float hitTimer;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        isAttacking = false;
+        hitTimer = 0f;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        base.Update();
+
+        target = GameManager.child;
+
+        rb.velocity = (target.transform.position - transform.position).normalized * moveSpeed;
+
+        if (isAttacking && hitPlayer && hitTimer <= 0)
+        {
+            hitPlayer.TakeDamage(damage);
+            hitTimer = 1f;
+            animator.SetTrigger("isAttacking");
+        }
+
+        if (hitTimer > 0f)
+        {
+            hitTimer -= Time.deltaTime;
+        }
+    }
+
+    private void OnCollisionEnter2D(Collision2D collider)
+    {
+        if (collider.gameObject.tag == "Player")
+        {
+            hitPlayer = collider.gameObject.GetComponent<Player>();
+            isAttacking = true;
+        }
+    }
+
+    private void OnCollisionExit2D(Collision2D collider)
+    {
+        if (collider.gameObject.tag == "Player")
+        {
+            isAttacking = false;
+            hitPlayer = null;
+        }
+    }
+}
