@@ -110,7 +110,7 @@ public static class Scenes
 
     static Player MakePlayer(string name, float y, Player.PlayerType type, int maxHealth, KeyCode up, KeyCode down, KeyCode left, KeyCode right)
     {
-        GameObject gameObject = Make(name, 0, y, "Player");
+        GameObject gameObject = Make(name, 0, y, type == Player.PlayerType.Child ? "Child" : "Player");
         Player player = gameObject.AddComponent<Player>();
         player.playerType = type;
         player.maxHealth = maxHealth;

@@ -197,6 +197,11 @@ public class GameTests
         Assert.True(baton.rb.velocity.x < 0);
         Frames(10);
         AssertHealth(3, Monster);
+        Place(Monster, -20, 0);
+        Frames(1);
+        Place(Child, baton.transform.position.x - 0.9f, 0);
+        Frames(50);
+        AssertHealth(2, Child);
     }
 
     [Fact]

@@ -45,7 +45,7 @@ public class GuardPlusBaton : Enemy
 
     private void OnCollisionEnter2D(Collision2D collider)
     {
-        if (collider.gameObject.tag == "Player")
+        if (collider.gameObject.tag == "Player" || collider.gameObject.tag == "Child")
         {
             hitPlayer = collider.gameObject.GetComponent<Player>();
             isAttacking = true;
@@ -55,7 +55,7 @@ public class GuardPlusBaton : Enemy
 
     private void OnCollisionExit2D(Collision2D collider)
     {
-        if (collider.gameObject.tag == "Player")
+        if (collider.gameObject.tag == "Player" || collider.gameObject.tag == "Child")
         {
             isAttacking = false;
             hitPlayer = null;

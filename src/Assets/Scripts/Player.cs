@@ -144,7 +144,7 @@ public class Player : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player" || collision.gameObject.tag == "Child")
         {
             hitPlayer = collision.gameObject.GetComponent<Player>();
             isTouching = true;
@@ -168,7 +168,7 @@ public class Player : MonoBehaviour
     }
     private void OnCollisionExit2D(Collision2D collision)
     {
-        if (collision.gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player" || collision.gameObject.tag == "Child")
         {
             isTouching = false;
             hitPlayer = null;

@@ -38,7 +38,7 @@ public class WrongMan : Enemy
 
     private void OnCollisionEnter2D(Collision2D collider)
     {
-        if (collider.gameObject.tag == "Player")
+        if (collider.gameObject.tag == "Player" || collider.gameObject.tag == "Child")
         {
             hitPlayer = collider.gameObject.GetComponent<Player>();
             isAttacking = true;
@@ -47,7 +47,7 @@ public class WrongMan : Enemy
 
     private void OnCollisionExit2D(Collision2D collider)
     {
-        if (collider.gameObject.tag == "Player")
+        if (collider.gameObject.tag == "Player" || collider.gameObject.tag == "Child")
         {
             isAttacking = false;
             hitPlayer = null;
