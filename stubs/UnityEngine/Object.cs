@@ -116,8 +116,6 @@ public class GameObject : Object
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-    public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-
     public T GetComponentInParent<T>() where T : Component
     {
         return GetComponent<T>() ?? (transform.parent == null ? null : transform.parent.gameObject.GetComponentInParent<T>());

@@ -18,7 +18,7 @@ public class StunBeam : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collider)
     {
-        if (collider.gameObject.GetComponent(typeof(GuardPlusStunGun)) as GuardPlusStunGun == null)
+        if (collider.gameObject.GetComponent<GuardPlusStunGun>() == null)
         {
             switch (collider.gameObject.tag)
             {
