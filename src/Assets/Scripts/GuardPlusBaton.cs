@@ -43,19 +43,19 @@ public class GuardPlusBaton : Enemy
         }
     }
 
-    private void OnCollisionEnter2D(Collision2D collider)
+    private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collider.gameObject.tag == "Player" || collider.gameObject.tag == "Child")
+        if (collision.gameObject.tag == "Player" || collision.gameObject.tag == "Child")
         {
-            hitPlayer = collider.gameObject.GetComponent<Player>();
+            hitPlayer = collision.gameObject.GetComponent<Player>();
             isAttacking = true;
         }
         animator.SetBool("isAttacking", isAttacking);
     }
 
-    private void OnCollisionExit2D(Collision2D collider)
+    private void OnCollisionExit2D(Collision2D collision)
     {
-        if (collider.gameObject.tag == "Player" || collider.gameObject.tag == "Child")
+        if (collision.gameObject.tag == "Player" || collision.gameObject.tag == "Child")
         {
             isAttacking = false;
             hitPlayer = null;

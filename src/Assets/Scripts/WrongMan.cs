@@ -36,18 +36,18 @@ public class WrongMan : Enemy
         }
     }
 
-    private void OnCollisionEnter2D(Collision2D collider)
+    private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collider.gameObject.tag == "Player" || collider.gameObject.tag == "Child")
+        if (collision.gameObject.tag == "Player" || collision.gameObject.tag == "Child")
         {
-            hitPlayer = collider.gameObject.GetComponent<Player>();
+            hitPlayer = collision.gameObject.GetComponent<Player>();
             isAttacking = true;
         }
     }
 
-    private void OnCollisionExit2D(Collision2D collider)
+    private void OnCollisionExit2D(Collision2D collision)
     {
-        if (collider.gameObject.tag == "Player" || collider.gameObject.tag == "Child")
+        if (collision.gameObject.tag == "Player" || collision.gameObject.tag == "Child")
         {
             isAttacking = false;
             hitPlayer = null;
